@@ -2,6 +2,7 @@ using UnityEngine;
 using Victory;
 using Victory.UI;
 using Victory.Utils;
+using Victory.Hockey;
 using System;
 using Holoville.HOTween;
 
@@ -45,6 +46,7 @@ public class MenuManager : MonoBehaviour
 	private bool paused = false;
 	[SerializeField] GameObject tutorialClear;
 	[SerializeField] GameObject tutorialButtonClear;
+	[SerializeField] GameObject levelSelectMenu;
 
 
 	
@@ -190,6 +192,9 @@ public class MenuManager : MonoBehaviour
 
 	public void StartGame()
 	{
+		var levelSelect = Instantiate(levelSelectMenu, levelSelectMenu.transform.position, Quaternion.identity) as GameObject;
+		levelSelect.GetComponent<LevelSelectMenu>().Refresh();
+		StartCoroutine(GameManager.Instance().BounceIn(levelSelect, Vector3.one));
 	}
 
 

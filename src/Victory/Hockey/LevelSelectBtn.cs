@@ -43,7 +43,14 @@ namespace Victory.Hockey
         }
 
         void OnMouseDown () {
-
+            if (gameManager.currentLevelClone != null) {
+                Destroy (gameManager.currentLevelClone);
+            }
+            gameManager.currentLevel = levelNumber;
+            gameManager.currentLevelClone = Instantiate (GameManager.levels[levelNumber], GameManager.levels[levelNumber].transform.position, Quaternion.identity) as GameObject;
+            GameManager.placing = true;
+            Destroy (GameObject.Find ("Level Select Menu(Clone)"));
+            MenuManager.Instance ().Play ();
         }
 
     }
