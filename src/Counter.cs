@@ -123,8 +123,8 @@ public class Counter : MonoBehaviour {
 		float heightOffset = 1f - 1f/digits - toDisplay * (1f / digits);
 		rawOffsets [index] = heightOffset;
 		offsets [index] = rawOffsets[index];
-		// Carry: show this card as 0 and add one to the next card.
-		if (toDisplay >= digits && index < places)
+		// Carry: show this card as 0 and add one to the next card, where there is one.
+		if (toDisplay >= digits && index < places - 1)
 		{
 			AudioController.Play("Chime");
 			counterNumbers [index] = 0;

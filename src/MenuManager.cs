@@ -233,7 +233,7 @@ public class MenuManager : MonoBehaviour
 							if (child.name.Contains("Mute"))
 							{
 								
-								child.SendMessage("On", AudioListener.volume > 0, SendMessageOptions.DontRequireReceiver);
+								child.SendMessage("On", PlayerPrefs.GetInt("mute", 1) == 1, SendMessageOptions.DontRequireReceiver);
 							}
 						}
 						break;
@@ -243,7 +243,7 @@ public class MenuManager : MonoBehaviour
 							if (child.name.Contains("Mute"))
 							{
 								
-								child.SendMessage("On", AudioListener.volume > 0, SendMessageOptions.DontRequireReceiver);
+								child.SendMessage("On", PlayerPrefs.GetInt("mute", 1) == 1, SendMessageOptions.DontRequireReceiver);
 							}
 							
 							if(child.name.Contains("PauseSprite")){

@@ -19,6 +19,9 @@ public class MuteScript : MonoBehaviour {
 			AudioController.Play("MainBGM");
 		}
 	}
+	void OnDestroy(){
+		onSoundChanged -= Toggle;
+	}
 	public void Mute(){
 		Toggle();
 	}

@@ -11,6 +11,7 @@ public static class Program
 {
 	public static void Main()
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Engine.SceneBuilder = Scene.Build;
 		Application.LoadLevel("hockey");
 		string line;
@@ -158,7 +159,7 @@ public static class Program
 	{
 		var o = t.gameObject;
 		string line = indent + o.name + " " + t.position;
-		if (t.localScale != Vector3.one) line += " scale " + (Vector2)t.localScale;
+		if ((Vector2)t.localScale != Vector2.one) line += " scale " + (Vector2)t.localScale;
 		var tk2d = o.GetComponent<tk2dSprite>();
 		if (tk2d != null) line += " sprite " + tk2d.spriteName;
 		var text = o.GetComponent<tk2dTextMesh>();

@@ -35,12 +35,9 @@ namespace UnityEngine
 			public int frame;
 		}
 
-		/// <summary>Forgets the scene, time, input, audio and the loaded PlayerPrefs.</summary>
+		/// <summary>Forgets time, input, audio and the loaded PlayerPrefs, as a new run of the program would.</summary>
 		public static void Reset()
 		{
-			foreach (var o in objects) o.destroyed = true;
-			objects.Clear();
-			Clear();
 			Time.timeScale = 1f;
 			Time.now = 0;
 			Input.mousePosition = Vector3.zero;
@@ -54,14 +51,6 @@ namespace UnityEngine
 			Holoville.HOTween.HOTween.tweens.Clear();
 		}
 
-		private static void Clear()
-		{
-			routines.Clear();
-			timers.Clear();
-			doomed.Clear();
-			contacts.Clear();
-		}
-
 		public static void Point(Vector3 position) { Input.mousePosition = position; }
 		public static void PressKey(KeyCode key) { Input.keys.Add(key); }
 		public static void Press(GameObject target) { pressing = target; }
@@ -70,7 +59,10 @@ namespace UnityEngine
 		internal static void Load(string name)
 		{
 			foreach (var o in objects.ToArray()) DestroyNow(o);
-			Clear();
+			routines.Clear();
+			timers.Clear();
+			doomed.Clear();
+			contacts.Clear();
 			loading = true;
 			try { SceneBuilder(name); }
 			finally { loading = false; }
@@ -169,7 +161,7 @@ namespace UnityEngine
 			{
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!f.IsNotSerialized) yield return f;
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false)) yield return f;
 				}
 			}
 		}
@@ -195,9 +187,10 @@ namespace UnityEngine
 			{
 				method.Invoke(b, method.GetParameters().Length == 0 ? null : new[] { value });
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e) when (e is TargetInvocationException || e is ArgumentException)
 			{
-				Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + b.GetType().Name + "." + name);
+				var error = e.InnerException ?? e;
+				Debug.LogError(error.GetType().Name + ": " + error.Message + " in " + b.GetType().Name + "." + name);
 			}
 			return true;
 		}

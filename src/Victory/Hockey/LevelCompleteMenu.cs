@@ -31,7 +31,9 @@ namespace Victory.Hockey
         private float time;
         #endregion
 
-        void Awake () {}
+        void Awake () {
+            goal = ready;
+        }
 
         void Start () {
 
@@ -131,6 +133,8 @@ namespace Victory.Hockey
             foreach (Transform child in tempTransform) {
                 child.localScale = Vector3.zero;
             }
+
+            yield return new WaitForSeconds (waitTime);
 
             foreach (Transform child in tempTransform) {
                 StartCoroutine (InterfaceAnimator.Instance ().BounceIn (child.gameObject));

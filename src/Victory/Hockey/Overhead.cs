@@ -53,13 +53,13 @@ namespace Victory.Hockey
 
                     if (target.transform.position.y >= gamefieldUp.y) {
 
-                        target.transform.position = new Vector3 (mousePos.x, gamefieldUp.y, -3f);
+                        target.transform.position = new Vector3 (target.transform.position.x, gamefieldUp.y, -3f);
 
                     }
 
                     if (target.transform.position.y <= gamefieldDown.y) {
 
-                        target.transform.position = new Vector3 (mousePos.x, gamefieldDown.y, -3f);
+                        target.transform.position = new Vector3 (target.transform.position.x, gamefieldDown.y, -3f);
 
                     }
 

@@ -169,7 +169,7 @@ namespace Victory.Hockey
 
                 if (transform.position.y <= gamefieldDown.y) {
 
-                    transform.position = new Vector3 (mousePos.x, gamefieldDown.y, -3f);
+                    transform.position = new Vector3 (transform.position.x, gamefieldDown.y, -3f);
 
                 }
 

@@ -23,9 +23,8 @@ public class VictoryButton : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		if(playerPrefRequirement == "mute"){
-			// Here a missing "mute" key reads 0, so audioOn starts false, while MuteScript treats
-			// the same missing key as 1.
-			int value = PlayerPrefs.GetInt("mute");
+			// A missing "mute" key reads 1, as in MuteScript, so audioOn starts true.
+			int value = PlayerPrefs.GetInt("mute", 1);
 			if(value == 0){
 				audioOn = false;
 			}
@@ -135,7 +134,7 @@ public class VictoryButton : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// MenuManager sends this with whether volume is above zero; the sprite changes only when both
+	/// MenuManager sends this with whether sound is on; the sprite changes only when both
 	/// on and off are named.
 	/// </summary>
 	public void On(bool value){
