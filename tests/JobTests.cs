@@ -147,7 +147,7 @@ public class JobTests
 		Assert.Equal(Vector3.one, Find("Score Text").transform.localScale);
 
 		Run("click Menu", "click Play", "wait 0.5");
-		Assert.True(Output.Contains("Audio: clip click"));
+		Assert.Contains("Audio: clip click", Output);
 		Assert.True(Get<BoxCollider2D>("Button#2").enabled);
 		Assert.True(Live("Button/Star 2"));
 	}
