@@ -291,15 +291,15 @@ public class JobTests
 		root.SetActiveAndRecurse(false);
 		Assert.False(Live("MenuRoot"));
 
-		var star = Find("ScoreCounter");
-		star.MakeVisible(false);
+		var counter = Find("ScoreCounter");
+		counter.MakeVisible(false);
 		Assert.True(Find("Card(Clone)").GetComponent<Renderer>().enabled);
 		var card = Find("Card(Clone)");
 		card.MakeVisible(false);
 		Assert.False(card.GetComponent<Renderer>().enabled);
 		SetAlpha.To(card, 0.5f);
 		Assert.Equal(0.5f, card.GetComponent<Renderer>().sharedMaterial.color.a);
-		SetAlpha.To(star, 0.5f);
+		SetAlpha.To(counter, 0.5f);
 		Assert.Contains("ScoreCounter has no renderer", Output);
 	}
 
