@@ -17,7 +17,7 @@ public static class Program
 		string line;
 		while (!Engine.Quitting && (line = Console.ReadLine()) != null)
 		{
-			Console.WriteLine("> " + line);
+			if (Console.IsInputRedirected) Console.WriteLine("> " + line);
 			Command(line);
 		}
 	}
