@@ -326,7 +326,7 @@ public class MenuManager : MonoBehaviour
 	
 	public void WindowSnapped(bool isSnapped)
 	{
-		if (isSnapped)
+		if (isSnapped && !paused)
 		{
 			Pause();
 		}

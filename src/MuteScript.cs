@@ -10,6 +10,8 @@ public class MuteScript : MonoBehaviour {
 	public static event MuteToggledDelegate onSoundChanged;
 
 	void Awake(){
+		// Toggle is static: taken off first, so it is on the event once however often an instance awakes.
+		onSoundChanged -= Toggle;
 		onSoundChanged += Toggle;
 		// A missing "mute" key reads as 1, so music starts on; the stored 1 or 0 is also used
 		// directly as the Music category volume.
@@ -18,9 +20,6 @@ public class MuteScript : MonoBehaviour {
 		if(value == 1 && !AudioController.IsPlaying("MainBGM")){
 			AudioController.Play("MainBGM");
 		}
-	}
-	void OnDestroy(){
-		onSoundChanged -= Toggle;
 	}
 	public void Mute(){
 		Toggle();

@@ -159,7 +159,9 @@ public class JobTests
 		Run("key P");
 		Assert.True(Live("PauseScreen"));
 		Assert.True(Time.timeScale < 0.001f);
-		Run("key P");
+		Run("snap true");
+		Assert.True(Time.timeScale < 0.001f && Live("PauseScreen") && Live("WinRTPauseScreen"));
+		Run("snap false", "key P");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Live("PlayScreen"));
 		Run("key Escape", "key Escape");
@@ -192,6 +194,9 @@ public class JobTests
 		Run("key Escape");
 		MuteScript.RaiseToggleEvent();
 		Assert.Equal(0, PlayerPrefs.GetInt("mute"));
+		new GameObject("Second Mute").AddComponent<MuteScript>();
+		MuteScript.RaiseToggleEvent();
+		Assert.Equal(1, PlayerPrefs.GetInt("mute"));
 	}
 
 	[Fact]

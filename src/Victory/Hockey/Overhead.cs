@@ -63,13 +63,13 @@ namespace Victory.Hockey
 
                     }
 
-                    // Target on the right (local x >= 0) mirrors the sprite so the skater faces
-                    // it.
-                    if (target.transform.localPosition.x >= 0) {
+                    // Target on the right (world x at or past the skater's) mirrors the sprite so
+                    // the skater faces it.
+                    if (target.transform.position.x >= transform.position.x) {
 
                         transform.FindChild ("Sprite").localScale = new Vector3 (-1, 1, 0);
 
-                    } else if (target.transform.localPosition.x < 0) {
+                    } else if (target.transform.position.x < transform.position.x) {
 
                         transform.FindChild ("Sprite").localScale = new Vector3 (1, 1, 0);
 
