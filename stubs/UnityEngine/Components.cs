@@ -85,11 +85,6 @@ namespace UnityEngine
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Console.WriteLine("Audio: clip " + clip.name); }
 	}
 
-	public static class AudioListener
-	{
-		public static float volume = 1f;
-	}
-
 	/// <summary>Mass 1: a force acts for one 0.02 s step; drag slows the body each step until it stops.</summary>
 	public class Rigidbody2D : Component
 	{
