@@ -316,7 +316,7 @@ public class MenuManager : MonoBehaviour
 	public void GameOver(){
 		StateTransition(Menustate.GameOver);
 		var counter = GameObject.Find("ScoreCounter");
-		if((bool)counter){
+		if(counter){
 			var anchor = counter.GetComponent<tk2dCameraAnchor>();
 			HOTween.To(anchor, 0.5f, new TweenParms().Prop("AnchorOffsetPixels", new Vector2(-250f, 48f)));
 			
