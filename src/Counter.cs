@@ -103,13 +103,12 @@ public class Counter : MonoBehaviour {
 
 	private int[] GetIntArray(int num)
 	{
-		int n = num;
 		var intArray = new System.Collections.Generic.List<int>();
 		// Always yields exactly `places` digits, least significant first; higher digits are
 		// dropped, e.g. 1234 with 3 places shows 234.
 		for (int i = 0; i < places; i++) {
-			intArray.Add (n % 10);
-			n /= 10;
+			intArray.Add (num % 10);
+			num /= 10;
 		}
 		if (intArray.Count == 0) {
 			intArray.Add (0);

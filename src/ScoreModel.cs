@@ -47,7 +47,7 @@ public class ScoreModel
 	public int Penalize(int term)
 	{
 		// Score floors at zero: 5 minus 8 gives 0, not -3.
-		return score = (score - term >= 0) ? (score -= term) : (score = 0);
+		return score = (score - term >= 0) ? score - term : 0;
 	}
 	
 	private void CheckTimer()
