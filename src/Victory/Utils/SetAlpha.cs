@@ -15,10 +15,10 @@ public static class SetAlpha {
 			return;
 		}
 		
-		var cMat = go.GetComponent<SpriteRenderer>() != null ? go.GetComponent<SpriteRenderer>().renderer : go.renderer;
+		var cRenderer = go.GetComponent<SpriteRenderer>() != null ? go.GetComponent<SpriteRenderer>().renderer : go.renderer;
 		
 	
-		var fromColor = cMat.material.color;		
+		var fromColor = cRenderer.material.color;		
 		go.renderer.material.color = new Color(fromColor.r, fromColor.g, fromColor.b, alpha);
 	}
 }
